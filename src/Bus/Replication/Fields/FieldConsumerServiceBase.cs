@@ -49,7 +49,7 @@ public class FieldConsumerServiceBase<TField> : IFieldConsumerService
         return dbEntity;
     }
 
-    public virtual async Task<(IEnumerable<IField> insertedEntities, IEnumerable<IField> updatedEntities)>
+    public virtual async Task<(IEnumerable<IField> created, IEnumerable<IField> updated)>
         AddOrUpdateRangeAsync<TMessage, TData>(TMessage message,
             CancellationToken cancellationToken)
         where TMessage : IDataMessage<TData>

@@ -48,7 +48,7 @@ public class FormConsumerServiceBase<TForm> : IFormConsumerService
     }
 
     public virtual async
-        Task<(IEnumerable<IForm> addedEntities, IEnumerable<IForm> updatedEntities)> AddOrUpdateRangeAsync<
+        Task<(IEnumerable<IForm> created, IEnumerable<IForm> updated)> AddOrUpdateRangeAsync<
             TMessage, TData>(TMessage message, CancellationToken cancellationToken)
         where TMessage : IDataMessage<TData> where TData : IForm
     {

@@ -1,4 +1,5 @@
 using AutoMapper;
+using Ardalis.Specification.EntityFrameworkCore;
 using dalrimex.Bus.Contracts;
 using dalrimex.CustomField.Core.Domain.Items;
 using dalrimex.CustomField.Core.Domain.Items.Specifications;
@@ -44,7 +45,7 @@ public class ItemConsumerServiceBase<TItem>(
         return dbEntity;
     }
 
-    public virtual async Task<(IEnumerable<IItem> added, IEnumerable<IItem> updated)> AddOrUpdateRangeAsync<TMessage, TData>(TMessage message,
+    public virtual async Task<(IEnumerable<IItem> created, IEnumerable<IItem> updated)> AddOrUpdateRangeAsync<TMessage, TData>(TMessage message,
         CancellationToken cancellationToken)
         where TMessage : IDataMessage<TData>
         where TData : IItem

@@ -47,7 +47,7 @@ public class SectionConsumerServiceBase<TSection> : ISectionConsumerService
         return entityToAddOrUpdate;
     }
 
-    public virtual async Task<(IEnumerable<ISection> AddedItems, IEnumerable<ISection> UpdatedItems)>
+    public virtual async Task<(IEnumerable<ISection> created, IEnumerable<ISection> updated)>
         AddOrUpdateRangeAsync<TMessage, TData>(TMessage message, CancellationToken cancellationToken)
         where TMessage : IDataMessage<TData>
         where TData : ISection

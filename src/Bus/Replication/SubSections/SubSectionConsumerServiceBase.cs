@@ -38,7 +38,7 @@ public class SubSectionConsumerServiceBase<TSubSection>(DbContext dbContext, IMa
 		return entity;
 	}
 
-	public virtual async Task<(IEnumerable<ISubSection> CreatedEntities, IEnumerable<ISubSection> UpdatedEntities)>
+	public virtual async Task<(IEnumerable<ISubSection> created, IEnumerable<ISubSection> updated)>
 		AddOrUpdateRangeAsync<TMessage, TData>(TMessage message, CancellationToken cancellationToken)
 		where TMessage : IDataMessage<TData>
 		where TData : ISubSection

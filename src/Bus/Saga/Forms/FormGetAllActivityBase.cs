@@ -1,6 +1,5 @@
 using dalrimex.Bus.Saga;
 using dalrimex.Bus.Saga.Persistence.Base;
-using dalrimex.CustomField.Core.Bus.CommonModels;
 using dalrimex.CustomField.Core.Bus.Replication.Forms;
 using dalrimex.CustomField.Core.Domain.Forms;
 using MassTransit;

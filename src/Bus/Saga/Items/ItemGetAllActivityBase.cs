@@ -1,7 +1,5 @@
-using dalrimex.Bus.Helpers;
 using dalrimex.Bus.Saga;
 using dalrimex.Bus.Saga.Persistence.Base;
-using dalrimex.CustomField.Core.Bus.CommonModels;
 using dalrimex.CustomField.Core.Bus.Replication.Items;
 using dalrimex.CustomField.Core.Domain.Items;
 using MassTransit;
