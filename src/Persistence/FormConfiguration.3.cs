@@ -81,7 +81,7 @@ public abstract class FormConfiguration<TForm> : FormConfiguration, IEntityTypeC
         public const string Id = nameof(IForm.Id);
         public const string Scope = nameof(IForm.Scope);
         public const string Label = nameof(ICustomFieldElement.Label);
-        public const string Key = nameof(IKey.Key);
+        public const string Key = "key";
         public const string Order = nameof(ICustomFieldElement.Order);
         public const string OperationId = nameof(ICustomFieldElement.OperationId);
         public const string DisplayConfiguration = nameof(ICustomFieldElement.DisplayConfiguration);

@@ -73,7 +73,7 @@ public abstract class ItemConfiguration<TItem> : ItemConfiguration, IEntityTypeC
     {
         public const string Id = nameof(Id);
         public const string OperationId = nameof(OperationId);
-        public const string Key = nameof(Key);
+        public const string Key = "key";
         public const string Label = nameof(Label);
         public const string Order = nameof(Order);
         public const string FieldListId = nameof(FieldListId);

@@ -77,7 +77,7 @@ public abstract class SectionConfiguration<TSection> : SectionConfiguration, IEn
         public const string Id = nameof(Id);
         public const string OperationId = nameof(OperationId);
         public const string FormId = nameof(FormId);
-        public const string Key = nameof(Key);
+        public const string Key = "key";
         public const string Label = nameof(Label);
         public const string Order = nameof(Order);
         public const string DisplayConfiguration = nameof(DisplayConfiguration);

@@ -81,7 +81,7 @@ public abstract class SubSectionConfiguration<TSection> : SubSectionConfiguratio
         public const string Id = nameof(Id);
         public const string OperationId = nameof(OperationId);
         public const string SectionId = nameof(SectionId);
-        public const string Key = nameof(Key);
+        public const string Key = "key";
         public const string Label = nameof(Label);
         public const string Order = nameof(Order);
         public const string DisplayConfiguration = nameof(DisplayConfiguration);

@@ -88,14 +88,14 @@ public abstract class FieldConfiguration<TField> : FieldConfiguration,
 
     /// <summary>
     /// Column names are written exactly as the property names, so the database columns keep their
-    /// casing.
+    /// casing; only Key is lower case, the name the key check constraint uses unquoted.
     /// </summary>
     internal struct Columns
     {
         public const string Id = "Id";
         public const string Kind = "Kind";
         public const string OperationId = "OperationId";
-        public const string Key = "Key";
+        public const string Key = "key";
         public const string Label = "Label";
         public const string PlaceHolder = "PlaceHolder";
         public const string Tooltip = "Tooltip";
