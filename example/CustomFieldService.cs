@@ -1,3 +1,4 @@
+using dalrimex.Bus.Saga;
 using dalrimex.Bus.Saga.Services;
 using dalrimex.CustomField.Core;
 using dalrimex.CustomField.Core.Bus.Replication.Fields;
@@ -5,6 +6,11 @@ using dalrimex.CustomField.Core.Bus.Replication.Forms;
 using dalrimex.CustomField.Core.Bus.Replication.Items;
 using dalrimex.CustomField.Core.Bus.Replication.Sections;
 using dalrimex.CustomField.Core.Bus.Replication.SubSections;
+using dalrimex.CustomField.Core.Bus.Saga.Fields;
+using dalrimex.CustomField.Core.Bus.Saga.Forms;
+using dalrimex.CustomField.Core.Bus.Saga.Items;
+using dalrimex.CustomField.Core.Bus.Saga.Sections;
+using dalrimex.CustomField.Core.Bus.Saga.SubSections;
 using dalrimex.CustomField.Core.Configuration;
 using MassTransit;
 using Microsoft.EntityFrameworkCore;
@@ -15,7 +21,7 @@ namespace dalrimex.CustomField.Example;
 
 /// <summary>
 /// Joins the library's parts into one service: its DbContext on PostgreSQL, the mapping, the
-/// consumer services and MassTransit's mediator with the library's consumers.
+/// consumer services and MassTransit's mediator with the library's consumers and the sync saga.
 /// </summary>
 public static class CustomFieldService
 {
@@ -30,6 +36,12 @@ public static class CustomFieldService
         typeof(FormEvent.Created), typeof(FormEvent.Updated), typeof(FormEvent.Deleted),
         typeof(FieldEvent.Created), typeof(FieldEvent.Updated), typeof(FieldEvent.Deleted),
         typeof(ItemEvent.Created), typeof(ItemEvent.Updated), typeof(ItemEvent.Deleted),
+        typeof(CustomFieldIsUp),
+        typeof(FormGetAll.Response), typeof(FormGetAll.IdsResponse),
+        typeof(SectionGetAll.Response), typeof(SectionGetAll.IdsResponse),
+        typeof(SubSectionGetAll.Response), typeof(SubSectionGetAll.IdsResponse),
+        typeof(FieldGetAll.Response), typeof(FieldGetAll.IdsResponse),
+        typeof(ItemGetAll.Response), typeof(ItemGetAll.IdsResponse),
     }.ToDictionary(t => t.FullName!.Split('.').Last().Replace('+', '.'));
 
     public static ServiceProvider Build(string connectionString)
@@ -60,6 +72,7 @@ public static class CustomFieldService
             mediator.AddConsumer<ItemEventConsumerBase.Created>();
             mediator.AddConsumer<ItemEventConsumerBase.Updated>();
             mediator.AddConsumer<ItemEventConsumerBase.Deleted>();
+            mediator.AddSagaStateMachine<SyncStateMachine, SagaState>().InMemoryRepository();
         });
         return services.BuildServiceProvider();
     }

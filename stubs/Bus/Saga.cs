@@ -16,6 +16,7 @@ namespace dalrimex.Bus.Saga
     public class SagaState : SagaStateMachineInstance
     {
         public Guid CorrelationId { get; set; }
+        public string CurrentState { get; set; } = string.Empty;
     }
 }
 
