@@ -46,13 +46,15 @@ public static class CustomFieldService
 
     public static ServiceProvider Build(string connectionString)
     {
-        var dataSourceBuilder = new NpgsqlDataSourceBuilder(connectionString);
-        dataSourceBuilder.RegisterCustomFieldEnums(Constants.Postgres.Schema);
-        var dataSource = dataSourceBuilder.Build();
-
         var services = new ServiceCollection();
-        services.AddSingleton(dataSource);
-        services.AddDbContext<CustomFieldDbContext>(options => options.UseNpgsql(dataSource));
+        services.AddSingleton(_ =>
+        {
+            var dataSourceBuilder = new NpgsqlDataSourceBuilder(connectionString);
+            dataSourceBuilder.RegisterCustomFieldEnums(Constants.Postgres.Schema);
+            return dataSourceBuilder.Build();
+        });
+        services.AddDbContext<CustomFieldDbContext>((provider, options) =>
+            options.UseNpgsql(provider.GetRequiredService<NpgsqlDataSource>()));
         services.AddScoped<DbContext>(provider => provider.GetRequiredService<CustomFieldDbContext>());
         services.AddAutoMapper(config => config.AddProfile<MappingProfile>());
         services.AddScoped<SagaBusContext>();
