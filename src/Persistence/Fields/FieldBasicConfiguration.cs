@@ -35,8 +35,8 @@ public abstract class FieldBasicConfiguration<TFieldBasic> : IEntityTypeConfigur
     /// Methode to use act as normal <see cref="Configure"/> method.
     /// Can be used if table name should exist twice
     /// </summary>
-    /// <param name="s"></param>
-    protected void ConfigureEntity(EntityTypeBuilder<TFieldBasic> s)
+    /// <param name="builder"></param>
+    protected void ConfigureEntity(EntityTypeBuilder<TFieldBasic> builder)
     {
     }
 

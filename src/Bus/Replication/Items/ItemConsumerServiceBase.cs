@@ -53,7 +53,7 @@ public class ItemConsumerServiceBase<TItem>(
         // Loads only rows whose Id appears in the message. An empty Data loads nothing, adds
         // nothing and still calls SaveChangesAsync.
         var dbEntities = await DbContext.Set<TItem>()
-            .Where(x => message.Data.Select(x => x.Id).Contains(x.Id))
+            .Where(x => message.Data.Select(y => y.Id).Contains(x.Id))
             .ToListAsync(cancellationToken);
         
         // An item counts as new only when no loaded row shares its Id. This query is lazy and is

@@ -75,12 +75,12 @@ public class SubSectionConsumerServiceBase<TSubSection>(DbContext dbContext, IMa
 
 	public virtual async Task<bool> RemoveAsync(Guid id, CancellationToken cancellationToken)
 	{
-		var substitution = await DbContext.Set<TSubSection>().WithSpecification(new SubSectionByIdSpec(id))
+		var entity = await DbContext.Set<TSubSection>().WithSpecification(new SubSectionByIdSpec(id))
 			.FirstOrDefaultAsync(cancellationToken);
 
-		if (substitution != null)
+		if (entity != null)
 		{
-			DbContext.Remove(substitution);
+			DbContext.Remove(entity);
 
 			await DbContext.SaveChangesAsync(cancellationToken);
 		}
@@ -93,10 +93,10 @@ public class SubSectionConsumerServiceBase<TSubSection>(DbContext dbContext, IMa
 	{
 		var context = DbContext;
 
-		var substitution = await DbContext.Set<TSubSection>().WithSpecification(new SubSectionByIdSpec(ids))
+		var entities = await DbContext.Set<TSubSection>().WithSpecification(new SubSectionByIdSpec(ids))
 			.ToListAsync(cancellationToken);
 
-		context.RemoveRange(substitution);
+		context.RemoveRange(entities);
 
 		await DbContext.SaveChangesAsync(cancellationToken);
 

@@ -32,11 +32,11 @@ public class ItemGetAllIdsActivityBase<TItem> : ActivityBase<SagaState, ItemGetA
         
         // Deletes ids held locally but absent from the message. An empty received list therefore
         // deletes every local item.
-        var x = _dbContext
+        var entities = _dbContext
             .Set<TItem>()
             .Where(x => dbIds.Except(context.Message.Data).Contains(x.Id));
     
-        _dbContext.RemoveRange(x);
+        _dbContext.RemoveRange(entities);
 
         // Saved before the next behavior, so later steps see only the remaining items.
         await _dbContext.SaveChangesAsync(context.CancellationToken);

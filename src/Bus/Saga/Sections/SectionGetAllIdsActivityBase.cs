@@ -33,11 +33,11 @@ public class SectionGetAllIdsActivityBase<TSection> : ActivityBase<SagaState, Se
          
         // Deletes ids held locally but absent from the message. An empty received list therefore
         // deletes every local section.
-        var x = _dbContext
+        var entities = _dbContext
             .Set<TSection>()
             .Where(x => dbIds.Except(context.Message.Data).Contains(x.Id));
              
-        _dbContext.RemoveRange(x);
+        _dbContext.RemoveRange(entities);
 
         // Deletions are saved before the next behavior runs, so later steps see the pruned set.
         await _dbContext.SaveChangesAsync(context.CancellationToken);

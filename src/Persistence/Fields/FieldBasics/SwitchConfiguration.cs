@@ -19,7 +19,7 @@ public abstract class SwitchConfiguration<TSwitch> : IEntityTypeConfiguration<TS
     /// Left empty so that the switch keeps the same Configure and ConfigureEntity shape as the
     /// other field configurations.
     /// </summary>
-    protected void ConfigureEntity(EntityTypeBuilder<TSwitch> s)
+    protected void ConfigureEntity(EntityTypeBuilder<TSwitch> builder)
     {
     }
 

@@ -29,7 +29,7 @@ namespace dalrimex.CustomField.Core.Persistence.Fields.FieldBasics
         /// <summary>
         /// Adds nothing, so subclasses overriding Configure rely on it only for the table mapping.
         /// </summary>
-        protected void ConfigureEntity(EntityTypeBuilder<TText> s)
+        protected void ConfigureEntity(EntityTypeBuilder<TText> builder)
         {
         }
     }

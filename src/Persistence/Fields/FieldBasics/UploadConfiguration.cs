@@ -19,7 +19,7 @@ public abstract class UploadConfiguration<TUpload> : IEntityTypeConfiguration<TU
     /// Left empty so that the upload keeps the same Configure and ConfigureEntity shape as the
     /// other configurations.
     /// </summary>
-    protected void ConfigureEntity(EntityTypeBuilder<TUpload> s)
+    protected void ConfigureEntity(EntityTypeBuilder<TUpload> builder)
     {
     }
 
