@@ -102,12 +102,11 @@ public class FormConsumerServiceBase<TForm> : IFormConsumerService
 
     public virtual async Task<bool> RemoveRangeAsync(IEnumerable<Guid> ids, CancellationToken cancellationToken)
     {
-        var context = DbContext;
-        var entities = await context.Set<TForm>()
+        var entities = await DbContext.Set<TForm>()
             .WithSpecification(new FormByIdSpec(ids))
             .ToListAsync(cancellationToken).ConfigureAwait(false);
         // An empty id list or no matches leaves nothing to remove, and the save writes nothing.
-        context.RemoveRange(entities);
+        DbContext.RemoveRange(entities);
         await DbContext.SaveChangesAsync(cancellationToken).ConfigureAwait(false);
         
         return true;

@@ -99,14 +99,12 @@ public class ItemConsumerServiceBase<TItem>(
     public virtual async Task<bool> RemoveRangeAsync(IEnumerable<Guid> ids,
         CancellationToken cancellationToken)
     {
-        var dbContext = DbContext;
-
         var dbEntities = await DbContext.Set<TItem>()
             .WithSpecification(new ItemByIdSpec(ids))
             .ToListAsync(cancellationToken);
 
         // If no ids match, nothing is removed and the save has no changes.
-        dbContext.RemoveRange(dbEntities);
+        DbContext.RemoveRange(dbEntities);
 
         await DbContext.SaveChangesAsync(cancellationToken);
 

@@ -99,12 +99,11 @@ public class SectionConsumerServiceBase<TSection> : ISectionConsumerService
 
     public virtual async Task<bool> RemoveRangeAsync(IEnumerable<Guid> ids, CancellationToken cancellationToken)
     {
-        var dbContext = DbContext;
         var entities =
             await DbContext.Set<TSection>().WithSpecification(new SectionByIdSpec(ids))
                 .ToListAsync(cancellationToken);
         // An empty result removes nothing, and the save then writes no rows.
-        dbContext.RemoveRange(entities);
+        DbContext.RemoveRange(entities);
         await DbContext.SaveChangesAsync(cancellationToken);
 
         return true;

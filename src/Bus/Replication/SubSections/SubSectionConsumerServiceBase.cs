@@ -91,12 +91,10 @@ public class SubSectionConsumerServiceBase<TSubSection>(DbContext dbContext, IMa
 
 	public virtual async Task<bool> RemoveRangeAsync(IEnumerable<Guid> ids, CancellationToken cancellationToken)
 	{
-		var context = DbContext;
-
 		var entities = await DbContext.Set<TSubSection>().WithSpecification(new SubSectionByIdSpec(ids))
 			.ToListAsync(cancellationToken);
 
-		context.RemoveRange(entities);
+		DbContext.RemoveRange(entities);
 
 		await DbContext.SaveChangesAsync(cancellationToken);
 

@@ -3,7 +3,6 @@ using dalrimex.Bus.Saga.Persistence.Base;
 using dalrimex.CustomField.Core.Domain.Items;
 using MassTransit;
 using Microsoft.EntityFrameworkCore;
-using ItemGetAll = dalrimex.CustomField.Core.Bus.Saga.Items.ItemGetAll;
 
 namespace dalrimex.CustomField.Core.Bus.Saga.Items;
 

@@ -4,7 +4,6 @@ using dalrimex.CustomField.Core.Domain.Common;
 using dalrimex.CustomField.Core.Domain.Sections;
 using MassTransit;
 using Microsoft.EntityFrameworkCore;
-using SectionGetAll = dalrimex.CustomField.Core.Bus.Saga.Sections.SectionGetAll;
 
 namespace dalrimex.CustomField.Core.Bus.Saga.Sections;
 
