@@ -28,8 +28,7 @@ public abstract class FieldConfiguration<TField> : FieldConfiguration,
 
     protected void ConfigureEntity(EntityTypeBuilder<TField> builder)
     {
-        // The key is cast to object so the expression compiles whatever type IField gives Id.
-        builder.HasKey(t => (object)t.Id);
+        builder.HasKey(t => t.Id);
         builder.Property(t => t.Id)
             .HasColumnName(Columns.Id)
             .IsRequired()

@@ -16,7 +16,7 @@ namespace dalrimex.CustomField.Core.Persistence.Fields.FieldBasics
 
         public virtual void Configure(EntityTypeBuilder<TTextArea> builder)
         {
-            builder.ToTable(Table.Name, Table.Schema); // "Field"
+            builder.ToTable(Table.Name, Table.Schema);
             ConfigureEntity(builder);
         }
 
@@ -40,7 +40,7 @@ namespace dalrimex.CustomField.Core.Persistence.Fields.FieldBasics
             // Required means a text-area row cannot store null for Rows; other field kinds sharing
             // the table still need a value or a nullable column mapping elsewhere.
             _ = builder.Property(t => t.Rows)
-               .HasColumnName(TextAreaConfiguration<TTextArea>.Columns.Rows)
+               .HasColumnName(Columns.Rows)
                .IsRequired();
         }
     }
